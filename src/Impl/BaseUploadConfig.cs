@@ -29,10 +29,8 @@ namespace MUploadCloudCommon.Impl
         public event UploadProcessing UploadProcessingEventHandler
         {
 
-            // Delegate += and -= are not atomic, so concurrent subscriptions from several threads
-            // can lose a handler.
-            add { OnUploadProcessingEventHandler += value; }
-            remove { OnUploadProcessingEventHandler -= value; }
+            add { lock (this) { OnUploadProcessingEventHandler += value; } }
+            remove { lock (this) { OnUploadProcessingEventHandler -= value; } }
 
         }
 

@@ -1,0 +1,9 @@
+namespace MCore.Model
+{
+    /// <summary>
+    /// 上传参数
+    /// </summary>
+    public class UploadParam
+    {
+    }
+}
