@@ -72,9 +72,9 @@ namespace LocalUpload
         /// <summary>
         /// 分块复制文件到上传文件夹，每块后报告进度
         /// </summary>
-        public override async Task UploadFiles(UploadParam filePath, CancellationTokenSource cancelToken)
+        public override async Task UploadFiles(UploadParam uploadParam, CancellationTokenSource cancelToken)
         {
-            string source = ((LocalUploadParam)filePath).FilePath;
+            string source = ((LocalUploadParam)uploadParam).FilePath;
             using (FileStream input = File.OpenRead(source))
             using (FileStream output = File.Create(Path.Combine(target, Path.GetFileName(source))))
             {

@@ -114,10 +114,10 @@ namespace MUploadCloudCommon.Impl
         /// <summary>
         /// 上传文件
         /// </summary>
-        /// <param name="filePath">上传参数</param>
+        /// <param name="uploadParam">上传参数</param>
         /// <param name="cancelToken">取消令牌</param>
         /// <returns>上传任务</returns>
-        public abstract Task UploadFiles(UploadParam filePath, CancellationTokenSource cancelToken);
+        public abstract Task UploadFiles(UploadParam uploadParam, CancellationTokenSource cancelToken);
 
         /// <summary>
         /// 获取指定路径下的所有文件夹

@@ -20,7 +20,7 @@ namespace MUploadCloudCommon.Tests
         /// </summary>
         public List<UploadEventArgs> Reports = new List<UploadEventArgs>();
 
-        public override Task UploadFiles(UploadParam filePath, CancellationTokenSource cancelToken)
+        public override Task UploadFiles(UploadParam uploadParam, CancellationTokenSource cancelToken)
         {
             foreach (UploadEventArgs args in Reports)
             {
